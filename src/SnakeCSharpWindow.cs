@@ -48,10 +48,10 @@ namespace SnakeCSharp
             this.Controls.Add(this.Info);
  
             menuItem1.Text = "Poziom trudności";
-            menuItem1.MenuItems.Add("Poziom 1");
-            menuItem1.MenuItems.Add("Poziom 2");
-            menuItem1.MenuItems.Add("Poziom 3");
-            menuItem1.MenuItems.Add("Poziom 4");
+            menuItem1.MenuItems.Add("Poziom 1", new EventHandler(this.PoziomOnClick));
+            menuItem1.MenuItems.Add("Poziom 2", new EventHandler(this.PoziomOnClick));
+            menuItem1.MenuItems.Add("Poziom 3", new EventHandler(this.PoziomOnClick));
+            menuItem1.MenuItems.Add("Poziom 4", new EventHandler(this.PoziomOnClick));
  
             menu1.MenuItems.Add("Start", new EventHandler(this.StartOnClick));
             menu1.MenuItems.Add("Pause", new EventHandler(this.StopOnClick));
@@ -84,6 +84,11 @@ namespace SnakeCSharp
         private void StopOnClick(object sender, EventArgs e)
         {
             t.Stop();
+        }
+        private void PoziomOnClick(object sender, EventArgs e)
+        {
+            // Poziom 1 to 4 sit at Index 0 to 3: 200, 150, 100 and 50 ms.
+            t.Interval = 200 - 50 * ((MenuItem)sender).Index;
         }
         private void RestartOnClick(object sender, EventArgs e)
         {

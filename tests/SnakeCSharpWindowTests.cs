@@ -30,9 +30,12 @@ namespace SnakeCSharp.Tests
             window.Dispose();
         }
  
-        private void Click(string text)
+        private void Click(params string[] path)
         {
-            window.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text).PerformClick();
+            Menu menu = window.Menu;
+            foreach (string text in path)
+                menu = menu.MenuItems.Cast<MenuItem>().First(m => m.Text == text);
+            ((MenuItem)menu).PerformClick();
         }
  
         private void Press(Keys key)
@@ -116,6 +119,15 @@ namespace SnakeCSharp.Tests
             Assert.Equal(new Point(10, 20), snake.Last.Previous.Value);
             Assert.True(info.Visible);
             Assert.Equal("Koniec gry. Ilość zdobytych punktów: 5", info.Text);
+        }
+ 
+        [Fact]
+        public void PoziomSetsThePace()
+        {
+            Click("Poziom trudności", "Poziom 3");
+            Assert.Equal(100, t.Interval);
+            Click("Poziom trudności", "Poziom 1");
+            Assert.Equal(200, t.Interval);
         }
  
         [Fact]
