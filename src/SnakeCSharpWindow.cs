@@ -10,7 +10,7 @@ namespace SnakeCSharp
         private Timer t = new Timer();
         private LinkedList<Point> snake = new LinkedList<Point>();
         private Point dir = new Point(0, 10);
-        private const int X_ekranu = 480;
+        private const int Y_ekranu = 480;
         private Label Info = new Label();
         private Label label1 = new Label();
         private MainMenu menu1 = new MainMenu();
@@ -35,7 +35,7 @@ namespace SnakeCSharp
             this.Info.Left = 50;
  
  
-            this.ClientSize = new Size(640, SnakeCSharpWindow.X_ekranu);
+            this.ClientSize = new Size(640, SnakeCSharpWindow.Y_ekranu);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.Name = "Tron";
             this.Text = "Tron C#";
